@@ -36,9 +36,8 @@ public class Playermovement : MonoBehaviour
         
         if(Input.GetButtonDown("Jump") && isGrounded)
         {
-            // From v = sqrt(2gh): with h = 3 and g = -9.81 this gives about 7.7; the factor used
-            // here is 1, not 2.
-            velocity.y =Mathf.Sqrt(jumpheight * -1f * gravity);
+            // From v = sqrt(2gh): with h = 3 and g = -9.81 this gives about 7.7.
+            velocity.y =Mathf.Sqrt(jumpheight * -2f * gravity);
         }
 
         velocity.y += gravity * Time.deltaTime;
