@@ -245,7 +245,9 @@ public static class Engine
 
     static void Tell((Collider a, Collider b) c, string message)
     {
-        c.a.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Send(message, c.b));
-        c.b.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Send(message, c.a));
+        foreach (var (self, other) in new[] { c, (c.b, c.a) })
+        {
+            self.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(s => s.Send(message, other));
+        }
     }
 }
