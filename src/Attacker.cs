@@ -6,24 +6,21 @@ public class Attacker : MonoBehaviour
     public AudioSource schlagSound;
     public Animator anim;
     public int Damage;
+    private int schlaege;
 
 	void Update()
 	{
         //Wenn geschlagen - Animation auslösen
         if (Input.GetMouseButtonDown(0))
         {
-            // The wait inside the coroutine delays nothing, so clicks can restart the animation at
-            // any time.
             StartCoroutine(Animation());
         }
 	}
 	//Nach dem Schlag wird bei "enemy" tag und mit dem Collider des Attacker der Leben-Counter runtergezählt
 	private void OnTriggerEnter(Collider other)
 	{
-		if(other.gameObject.tag == "Enemy")
+		if(other.gameObject.tag == "Enemy" && schlaege > 0)
 		{
-            // Damage is dealt on every trigger entry, not on clicks, so touching an enemy also
-            // hurts it.
             other.gameObject.GetComponent<AiLeben>().AiDamage(Damage);
         }
 	}
@@ -31,7 +28,9 @@ public class Attacker : MonoBehaviour
 	//Animation des Attackers, Dauer (nicht an AnimationsDauer) geknüpft.
 	private IEnumerator Animation()
     {
+        schlaege++;
         anim.Play("Schlagen");
         yield return new WaitForSeconds(0.75f);
+        schlaege--;
     }
 }

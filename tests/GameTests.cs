@@ -83,8 +83,10 @@ public class GameTests
     {
         Play();
         Assert.Equal("Schlagen", Step("Mouse0")["weapon"]);
-        Assert.Equal(("False", "1"), (Meet()["dead"], Step()["blood"]));
-        Step("Mouse_X=45");
+        Assert.Equal("0", Meet()["blood"]);
+        Step("Mouse0 Mouse_X=45");
+        Assert.Equal(("False", "1"), (Step("Mouse_X=-45")["dead"], Step()["blood"]));
+        Step("Mouse0 Mouse_X=45");
         var frame = Step("Mouse_X=-45");
         Assert.Equal(("True", "2"), (frame["dead"], frame["blood"]));
         frame = Step();
