@@ -4,7 +4,7 @@ public class mouse_Look : MonoBehaviour
 {
     public float mouseSensitivity = 100f;
     public Transform Player;
-    float Xrotaition = 100f;   
+    float xRotation = 100f;   
     void Start()
     {
         Cursor.lockState = CursorLockMode.Locked;
@@ -13,10 +13,10 @@ public class mouse_Look : MonoBehaviour
     {
         float mouseX = Input.GetAxis("Mouse X") * mouseSensitivity * Time.deltaTime;
         float mouseY = Input.GetAxis("Mouse Y") * mouseSensitivity * Time.deltaTime;
-        Xrotaition -= mouseY;
+        xRotation -= mouseY;
         // Limits looking to 50 degrees upward and 40 downward.
-        Xrotaition = Mathf.Clamp(Xrotaition, -50f, 40f);
-        transform.localRotation = Quaternion.Euler(Xrotaition, 0f, 0f);
+        xRotation = Mathf.Clamp(xRotation, -50f, 40f);
+        transform.localRotation = Quaternion.Euler(xRotation, 0f, 0f);
         // Horizontal look turns the whole player body, while pitch only tilts the camera.
         Player.Rotate(Vector3.up * mouseX);
 
