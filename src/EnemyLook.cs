@@ -18,8 +18,7 @@ public class EnemyLook : MonoBehaviour
 		{
 			// Follows the player fully, including up and down, so the enemy tilts when heights
 			// differ.
-			Quaternion Rotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
-			transform.rotation = Rotation;
+			transform.rotation = Quaternion.LookRotation(target.position - transform.position, Vector3.up);
 		}
     }
 }
